@@ -1,0 +1,98 @@
+using UnityEngine;
+using ECM.Controllers;
+using ECM.Components;
+
+/// <summary>
+/// Same gear setup as PlayerStats, for the scooter rig.
+/// </summary>
+public class PlayerStatsScoot : MonoBehaviour {
+
+    BaseCharacterController charController;
+    CharacterMovement charMovement;
+
+    NewSkater skater;
+
+    public float speed;
+    public float baseJumpHeight;
+    public float maxMoveSpeed;
+
+    public SkinnedMeshRenderer clothesMesh;
+    public MeshRenderer rightBoot, leftBoot;
+    public Material bootOneMaterial, bootTwoMaterial, bootThreeMaterial,
+                    skinOneMaterial, skinTwoMaterial, skinThreeMaterial;
+
+    private float startSpeed;
+
+    private void Awake()
+    {
+
+        Debug.Log(XPSettings.currentBike);
+
+        charController = GetComponent<BaseCharacterController>();
+        charMovement = GetComponent<CharacterMovement>();
+
+        // These values remain when currentBike matches no case.
+        charController.speed = 9f;
+        charController.baseJumpHeight = 1.5f;
+        charMovement.maxMoveSpeed = 9f;
+        SetUpStats();
+
+        skater = GetComponent<NewSkater>();
+    }
+
+    void SetUpStats()
+    {
+
+        switch (XPSettings.currentBike)
+        {
+            case "Elemental":
+                charController.speed = 5f;
+                charController.baseJumpHeight = 1.5f;
+                charMovement.maxMoveSpeed = 5f;
+                clothesMesh.material = skinOneMaterial;
+                rightBoot.material = bootOneMaterial;
+                leftBoot.material = bootOneMaterial;
+                break;
+            case "UVX":
+
+                charController.speed = 6f;
+                charController.baseJumpHeight = 1.7f;
+                charMovement.maxMoveSpeed = 6f;
+                clothesMesh.material = skinTwoMaterial;
+                rightBoot.material = bootTwoMaterial;
+                leftBoot.material = bootTwoMaterial;
+                break;
+            case "WhyHi":
+
+                charController.speed = 7f;
+                charController.baseJumpHeight = 1.9f;
+                charMovement.maxMoveSpeed = 7f;
+                clothesMesh.material = skinThreeMaterial;
+                rightBoot.material = bootThreeMaterial;
+                leftBoot.material = bootThreeMaterial;
+                break;
+            default:
+                break;
+        }
+
+        // Update eases speed back toward startSpeed while the rider can control.
+        startSpeed = charController.speed;
+
+    }
+
+    private void Update()
+    {
+        if (skater.canControl)
+        {
+            // At 60 fps each frame closes about 5% of the gap to the target.
+            charController.speed = Mathf.Lerp(charController.speed, startSpeed, Time.deltaTime * 3f);
+        }
+        else
+        {
+            charController.speed = Mathf.Lerp(charController.speed, 0f, Time.deltaTime * 3f);
+        }
+    }
+
+
+
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class SpinWheels : MonoBehaviour {
+
+    public SpinDirection spinDirection;
+    public SpinAxis spinAxis;
+
+    Transform myTansform;
+
+    public float offestTireAngle = 180f;
+    float spinDir = -1f;
+
+    public Skater carScript;
+
+	// Use this for initialization
+    void Start()
+    {
+        myTansform = this.transform;
+
+
+        // spinDir stays -1 unless forwards is chosen.
+        if (spinDirection == SpinDirection.forwards)
+        {
+            spinDir = 1f;
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Spin rate is tied to playerSpeed: 40 degrees per second for each unit of speed.
+        myTansform.Rotate(Vector3.right *  Time.deltaTime * 40f *  carScript.playerSpeed);
+    }
+
+
+      
+
+}
