@@ -167,12 +167,19 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Saves the score before the scene changes, because the skater object does not survive the
-	/// load. The Loader then opens the Info scene.
+	/// Saves the score and the run's money before the scene changes, because the skater object does
+	/// not survive the load, counts the game, and keeps the best score. The Loader then opens the
+	/// Info scene.
 	/// </summary>
 	public void GameOver()
 	{
         lastScore = Player.GetComponent<NewSkater>().score;
+        lastMoney = collectedMoney;
+        PlayerPrefs.SetInt(XPTimesPlayedGame.TIMES_PLAYED_PREFS, PlayerPrefs.GetInt(XPTimesPlayedGame.TIMES_PLAYED_PREFS) + 1);
+        if (lastScore > GetBestScore())
+        {
+            PlayerPrefs.SetInt(prefHighScoreName, (int)lastScore);
+        }
 
         
         hasGameStarted = false;

@@ -23,6 +23,7 @@ public class Grind : MonoBehaviour {
     Text stuntText;
     
 	void Awake () {
+        stuntText = GameObject.Find("Info").GetComponent<Text>();
 	}
 
     void Start()

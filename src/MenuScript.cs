@@ -37,7 +37,6 @@ public class MenuScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // A stored index outside the list throws here. Update only clamps it later.
         var prefsInt = PlayerPrefs.GetInt(prefsNameToCheck);
         index = prefsInt;
         currentCar = menuCars[prefsInt].car;
@@ -74,8 +73,7 @@ public class MenuScript : MonoBehaviour
             Next();
         }
 
-        // Clamping after Next/Prev keeps index in range. The saved pref may still hold an
-        // out-of-range value, for example -1.
+        // Clamping after Next/Prev keeps index in range.
         index = Mathf.Clamp(index, 0, menuCars.Count - 1);
 
 
@@ -115,17 +113,17 @@ public class MenuScript : MonoBehaviour
     }
 
     /// <summary>
-    /// This saves under "carIndex" regardless of prefsNameToCheck.
+    /// This saves under prefsNameToCheck, which Start reads back, and only an index inside the list.
     /// </summary>
     public void Next()
     {
-        index++;
-        PlayerPrefs.SetInt("carIndex", index);
+        index = Mathf.Clamp(index + 1, 0, menuCars.Count - 1);
+        PlayerPrefs.SetInt(prefsNameToCheck, index);
     }
 
     public void Prev()
     {
-        index--;
-        PlayerPrefs.SetInt("carIndex", index);
+        index = Mathf.Clamp(index - 1, 0, menuCars.Count - 1);
+        PlayerPrefs.SetInt(prefsNameToCheck, index);
     }
 }

@@ -95,6 +95,9 @@ public class Skater : MonoBehaviour
         // Trick sounds get their own AudioSource, so one-shots never interrupt the skate loop
         // source.
         trickAudio = gameObject.AddComponent<AudioSource>();
+        skateLoopAudioSound = gameObject.AddComponent<AudioSource>();
+        skateLoopAudioSound.clip = skatingLoopSound;
+        skateLoopAudioSound.loop = true;
         playerStartPos = transform.position;
         playerStartRot = transform.rotation;
         skateLoop.volume = 0f;

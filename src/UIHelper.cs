@@ -51,13 +51,15 @@ public class UIHelper : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Callers check showingInfoToo, but this routine never sets it.
+	/// Sets showingInfoToo while the message shows, so callers don't start another over it.
 	/// </summary>
 	public IEnumerator ShowInfoToo(string theText)
 	{
+		showingInfoToo = true;
 		MasterAudio.PlaySound("Points");
 		infoToo.text = theText;
 		yield return new WaitForSeconds(2f);
 		infoToo.text = "";
+		showingInfoToo = false;
 	}
 }

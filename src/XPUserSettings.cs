@@ -8,12 +8,15 @@ public class XPUserSettings : MonoBehaviour {
     public Toggle t;
     private void Start()
     {
-        // On first run this stores high quality. Later runs leave isHighGraphics at its serialized
-        // value and do not read the pref.
+        // On first run this stores high quality. Later runs take the saved choice.
         if (!PlayerPrefs.HasKey("graphics"))
         {
             PlayerPrefs.SetInt("graphics",1);
             isHighGraphics = true;
+        }
+        else
+        {
+            isHighGraphics = PlayerPrefs.GetInt("graphics") == 1;
         }
 
         t.isOn = isHighGraphics;
