@@ -269,6 +269,8 @@ public static class Scenes
         var info = Add<XPInfoScreen>(Obj("AdScreen", canvas));
         Label("AdText", canvas, "Support us by watching an ad");
         Btn("Back", canvas, info.LoadMenu);
+        Btn("Interstitial", canvas, () => XPBannerAds.Instance.RunInter(true));
+        Btn("Banner", canvas, () => XPBannerAds.Instance.AdmobShowBannerAd(true));
     }
 
     // ---- the courses ---------------------------------------------------------------------------
