@@ -299,9 +299,8 @@ public static class Scenes
         ui.pausePanel = Panel("PausePanel", canvas, false);
         Btn("Resume", ui.pausePanel.transform, gm.UnPauseGame);
         Btn("Quit", ui.pausePanel.transform, gm.QuitMenu);
-        Btn("Reload", ui.pausePanel.transform, gm.ReloadGame);
         Btn("MoreGames", ui.pausePanel.transform, gm.LoadStore);
-        Btn("End", ui.pausePanel.transform, () => ui.ShowGameOver(gm.Player ? gm.Player.GetComponent<NewSkater>().score : 0));
+        Btn("End", ui.hudPanel.transform, () => ui.ShowGameOver(gm.Player ? gm.Player.GetComponent<NewSkater>().score : 0));
         ui.helpTipsPanel = Panel("HelpPanel", canvas, false);
         Add<RandomHelpText>(Label("HelpTip", ui.helpTipsPanel.transform).gameObject);
         ui.gameOverPanel = Panel("GameOverPanel", canvas, false);
@@ -309,6 +308,7 @@ public static class Scenes
         ui.cashLabelGameOver = Label("GameOverCash", ui.gameOverPanel.transform);
         ui.gameOverButtons = Panel("GameOverButtons", canvas, false);
         Btn("Menu", ui.gameOverButtons.transform, gm.QuitMenu);
+        Btn("Reload", ui.gameOverButtons.transform, gm.ReloadGame);
 
         var fade = Obj("Fade", canvas);
         var image = Add<Image>(fade);
@@ -412,13 +412,7 @@ public static class Scenes
             Capsule(coin, true);
             Add<CoinCollected>(coin).effect = Panel(name + "Effect", coin.transform, false);
         }
-        var gnome = Obj("Gnome", null, 10, 0, 10, "Collectable");
-        Box(gnome, false, Vector3.one);
-        var collectable = Add<Collectable>(gnome);
-        collectable.nameOfProp = "gnome";
-        collectable.points = 100;
-        collectable.hitSoundToPlay = "Gnome";
-        collectable.effect = Panel("GnomeEffect", gnome.transform, false);
+        foreach (var name in new[] { "Gnome1", "Gnome2" }) Gnome(name, false);
         Props();
         var rail = Obj("Slider", null, 0, 0, 20, "Slider");
         Box(rail, true, new Vector3(0.2f, 0.5f, 10), new Vector3(0, 0.25f, 0));
@@ -565,14 +559,19 @@ public static class Scenes
         Box(Obj("Slider", null, 0, 0, 12, "Slider"), false, new Vector3(0.2f, 0.5f, 10), new Vector3(0, 0.25f, 0));
         Box(Obj("Death", null, -20, 0, 0, "Death"), false, Vector3.one);
         Props();
-        var gnome = Obj("Gnome", null, 10, 0, 10, "Collectable");
-        Add<Rigidbody>(gnome);
+        Gnome("Gnome", true);
+    }
+
+    static void Gnome(string name, bool body)
+    {
+        var gnome = Obj(name, null, 10, 0, 10, "Collectable");
+        if (body) Add<Rigidbody>(gnome);
         Box(gnome, false, Vector3.one);
         var collectable = Add<Collectable>(gnome);
         collectable.nameOfProp = "gnome";
         collectable.points = 100;
         collectable.hitSoundToPlay = "Gnome";
-        collectable.effect = Panel("GnomeEffect", gnome.transform, false);
+        collectable.effect = Panel(name + "Effect", gnome.transform, false);
     }
 
     // ---- the tally ---------------------------------------------------------------------------------

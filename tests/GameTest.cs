@@ -37,11 +37,11 @@ public abstract class GameTest
 
     protected static string Label(string name) => Find<UnityEngine.UI.Text>(name).text;
 
-    /// <summary>Runs frames until the condition holds, for the game's waits on the wall clock.</summary>
+    /// <summary>Runs frames in real time until the condition holds, for the game's waits on the wall clock.</summary>
     protected static void Until(Func<bool> condition, double realSeconds = 10)
     {
         var clock = System.Diagnostics.Stopwatch.StartNew();
-        while (!condition() && clock.Elapsed.TotalSeconds < realSeconds) Engine.Frame();
+        while (!condition() && clock.Elapsed.TotalSeconds < realSeconds) Run("sleep 0.1");
         Assert.True(condition(), "the game never got there");
     }
 
