@@ -331,9 +331,16 @@ namespace UnityEngine
                 SendAll(a, message, trigger ? cb : (object)new Collision(cb));
                 SendAll(b, message, trigger ? ca : (object)new Collision(ca));
                 if (trigger) continue;
-                if (a.GetComponent<CharacterController>() is CharacterController cca) SendAll(a, "OnControllerColliderHit", new ControllerColliderHit(cb, cca));
-                if (b.GetComponent<CharacterController>() is CharacterController ccb) SendAll(b, "OnControllerColliderHit", new ControllerColliderHit(ca, ccb));
+                ControllerHit(a, cb, entered);
+                ControllerHit(b, ca, entered);
             }
+        }
+
+        /// <summary>A controller hits what it touches when the contact starts, then as its Move runs into it.</summary>
+        static void ControllerHit(GameObject go, Collider other, bool entered)
+        {
+            if (go.GetComponent<CharacterController>() is CharacterController cc && (!entered || cc.movedFrame >= Time.frameCount - 1))
+                SendAll(go, "OnControllerColliderHit", new ControllerColliderHit(other, cc));
         }
 
         static void SendAll(GameObject go, string message, object arg)

@@ -72,11 +72,13 @@ namespace UnityEngine
     {
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
+        internal int movedFrame = -1;
 
         /// <summary>Moves by the delta and rests on the floor.</summary>
         public void Move(Vector3 motion)
         {
             var p = transform.position + motion;
+            movedFrame = Time.frameCount;
             isGrounded = p.y <= 0f;
             if (isGrounded) p.y = 0f;
             if (Time.deltaTime > 0f) velocity = (p - transform.position) / Time.deltaTime;
