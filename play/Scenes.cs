@@ -97,27 +97,24 @@ public static class Scenes
 
     static void Ground() => Box(Obj("Ground"), false, new Vector3(400, 1, 400), new Vector3(0, -0.5f, 0));
 
-    static Camera MainCamera(Transform target, bool positions)
+    /// <summary>The camera rig follows the target; the camera on it takes the presets' local poses.</summary>
+    static Camera MainCamera(Transform target)
     {
-        var go = Obj("Main Camera", null, 0, 3, -6, "MainCamera");
-        var camera = Add<Camera>(go);
-        Add<CameraFOV>(go);
-        var follow = Add<SmoothFollow>(go);
+        var rig = Obj("CameraRig", null, 0, 3, -6);
+        var follow = Add<SmoothFollow>(rig);
         Set(follow, "target", target);
         Set(follow, "distance", 6f);
         Set(follow, "height", 3f);
         Set(follow, "rotationDamping", 3f);
         Set(follow, "heightDamping", 2f);
-        if (positions)
-        {
-            var cp = Add<CameraPositions>(go);
-            cp.homePosition = new Vector3(0, 3, -6);
-            cp.homeRotation = new Vector3(15, 0, 0);
-            cp.grindPosition = new Vector3(3, 2, -4);
-            cp.grindRotation = new Vector3(10, -30, 0);
-            cp.pipePosition = new Vector3(0, 6, -10);
-            cp.pipeRotation = new Vector3(30, 0, 0);
-        }
+        var go = Obj("Main Camera", rig.transform, 0, 0, 0, "MainCamera");
+        var camera = Add<Camera>(go);
+        Add<CameraFOV>(go);
+        var cp = Add<CameraPositions>(go);
+        cp.grindPosition = new Vector3(2, -1, 2);
+        cp.grindRotation = new Vector3(10, -30, 0);
+        cp.pipePosition = new Vector3(0, 3, -4);
+        cp.pipeRotation = new Vector3(30, 0, 0);
         return camera;
     }
 
@@ -392,7 +389,7 @@ public static class Scenes
         }
         Obj("SP", null, 0, 0, 0, "SP");
         Obj("SP", null, 40, 0, 40, "SP");
-        MainCamera(rig.transform, true);
+        MainCamera(rig.transform);
         Dressing(canvas, body);
     }
 
@@ -450,7 +447,7 @@ public static class Scenes
         Capsule(barrier, true);
         Add<BarrierTrigger>(barrier);
         Add<ForceAdd>(Obj("Ball", null, 3, 0, 3)).gameObject.AddComponent<Rigidbody>();
-        var board = Obj("Board", null, -3, 0, 3);
+        var board = Obj("Skateboard", null, -3, 0, 3);
         Add<Rigidbody>(board);
         Capsule(board, false);
         Add<Slides>(board);
@@ -518,7 +515,7 @@ public static class Scenes
         // Skaterold, the CharacterController skater.
         var old = ClassicRig("SkaterOld", 0, fader);
         Add<CharacterController>(old);
-        var camera = MainCamera(old.transform, true);
+        var camera = MainCamera(old.transform);
         FillClassic(Add<Skaterold>(old), old, camera);
 
         // Skater, with the ECM mover, its rolling sound, wheels and balance slider.
