@@ -33,7 +33,6 @@ namespace UnityEngine
         public static IEnumerable<GameObject> Objects() => objects.Where(go => !go.isAsset).ToArray();
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
-        public static bool HasScene(string name) => scenes.ContainsKey(name);
 
         /// <summary>Takes a GameObject out of the scene as a prefab: it gets no messages and is not found, only cloned.</summary>
         public static GameObject AsPrefab(GameObject go)

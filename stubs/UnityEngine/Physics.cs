@@ -90,7 +90,6 @@ namespace UnityEngine
     {
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
         internal Collision(Collider other) { collider = other; }
     }
 
@@ -99,7 +98,6 @@ namespace UnityEngine
         public Collider collider { get; }
         public CharacterController controller { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
         internal ControllerColliderHit(Collider other, CharacterController controller) { collider = other; this.controller = controller; }
     }
 
