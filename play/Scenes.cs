@@ -1,8 +1,6 @@
 // The game's scenes, built in code as the engine would load them from its scene files: the objects
 // that the scripts find by name or tag, with their components and the fields a scene fills in.
 // Art is left blank. No rule of the game is here: buttons call the scripts' own methods.
-using System;
-using System.Collections.Generic;
 using System.Reflection;
 using ECM.Components;
 using ECM.Controllers;
@@ -273,7 +271,7 @@ public static class Scenes
     // ---- the courses ---------------------------------------------------------------------------
 
     /// <summary>GameManager and UIManager with their panels and buttons, the labels the skaters find by name, and the fade.</summary>
-    static FadeInOut CourseUI(Transform canvas, bool countDown)
+    static Image CourseUI(Transform canvas, bool countDown)
     {
         var gm = Add<GameManager>(Obj("GameManager"));
         var ui = Add<UIManager>(Obj("UIManager", canvas));
@@ -307,16 +305,13 @@ public static class Scenes
         Btn("Menu", ui.gameOverButtons.transform, gm.QuitMenu);
         Btn("Reload", ui.gameOverButtons.transform, gm.ReloadGame);
 
-        var fade = Obj("Fade", canvas);
-        var image = Add<Image>(fade);
-        image.enabled = false;
-        image.color = Color.clear;
-        var fader = Add<FadeInOut>(Obj("Fader"));
-        fader.fadeImage = image;
-        return fader;
+        var fade = Add<Image>(Obj("Fade", canvas));
+        fade.enabled = false;
+        fade.color = Color.clear;
+        return fade;
     }
 
-    /// <summary>The parts every skater rig has: model, animation, input, UI helper, ragdoll prefab and grind sparks.</summary>
+    /// <summary>The parts every skater rig has: model, animation, input, and the UI helper with its balance slider.</summary>
     static GameObject Rig(string name, float x, bool scooter = false)
     {
         var rig = Obj(name, null, x, 0, 0);
@@ -486,11 +481,11 @@ public static class Scenes
     // ---- the classic course ----------------------------------------------------------------------
 
     /// <summary>A rig of the classic kind: its own NewSkater stays off (SkaterInput and UIHelper read one), and its ragdoll is a prefab.</summary>
-    static GameObject ClassicRig(string name, float x, FadeInOut fader)
+    static GameObject ClassicRig(string name, float x, Image fade)
     {
         var rig = Rig(name, x);
         Add<NewSkater>(rig).enabled = false;
-        Add<FadeInOut>(rig).fadeImage = fader.fadeImage;
+        Add<FadeInOut>(rig).fadeImage = fade;
         return rig;
     }
 
@@ -509,17 +504,17 @@ public static class Scenes
     static void Classic()
     {
         var canvas = Obj("Canvas").transform;
-        var fader = CourseUI(canvas, false);
+        var fade = CourseUI(canvas, false);
         Ground();
 
         // Skaterold, the CharacterController skater.
-        var old = ClassicRig("SkaterOld", 0, fader);
+        var old = ClassicRig("SkaterOld", 0, fade);
         Add<CharacterController>(old);
         var camera = MainCamera(old.transform);
         FillClassic(Add<Skaterold>(old), old, camera);
 
         // Skater, with the ECM mover, its rolling sound, wheels and balance slider.
-        var rig = ClassicRig("SkaterController", 4, fader);
+        var rig = ClassicRig("SkaterController", 4, fade);
         Add<Rigidbody>(rig);
         Add<CharacterController>(rig);
         Add<CharacterMovement>(rig);
@@ -527,6 +522,7 @@ public static class Scenes
         var skater = Add<Skater>(rig);
         skater.skateLoop = Add<AudioSource>(rig);
         FillClassic(skater, rig, camera);
+        Btn("SkaterStep", canvas, skater.Updates);
         var sounds = Add<SkateSounds>(rig);
         sounds.skateLoop = skater.skateLoop;
         Add<SpinWheels>(Obj("Wheel", rig.transform)).carScript = skater;
@@ -536,7 +532,7 @@ public static class Scenes
         ski.helpImage = Add<Image>(balance);
 
         // NewSkaterScooter, on the ECM mover, with its ragdoll.
-        var scooter = ClassicRig("Scooter", 8, fader);
+        var scooter = ClassicRig("Scooter", 8, fade);
         Add<Rigidbody>(scooter);
         Add<CharacterMovement>(scooter);
         Add<EthanPlatformerController>(scooter);

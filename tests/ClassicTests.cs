@@ -78,7 +78,8 @@ public class ClassicTests : GameTest
         Run("touch SkaterController SliderRail", "wait 0.5");
         Assert.Contains("Grind", skater.tricksString);
         Assert.True(skater.score > 25 + 3 * 25);
-        skater.Updates();
+        Run("part SkaterController SliderRail", "axis Vertical 1", "wait 0.5", "click SkaterStep");
+        Assert.Equal(skater.pushPower, skater.playerSpeed);
         skater.BalanceMode();
         Assert.True(skater.trickBalanceMode);
         Assert.Empty(Engine.errors);
