@@ -265,14 +265,14 @@ namespace UnityEngine
         }
 
         /// <summary>Clones a GameObject or a component's GameObject with its children and components; references inside the copy point into the copy.</summary>
-        internal static T Instantiate<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
+        internal static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var source = (original as Component)?.gameObject ?? (GameObject)(Object)original;
             var map = new Dictionary<Object, Object>();
             var copy = Clone(source, map);
             copy.name = source.name + "(Clone)";
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             foreach (var c in map.Values.OfType<Component>())
                 for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
