@@ -109,6 +109,24 @@ public class CourseTests : GameTest
     }
 
     [Fact]
+    public void UnlockedTalliesPayAFifthOfTheScore()
+    {
+        PlayerPrefs.SetInt("Unlock", 1);
+        PlayCourse();
+        Run("touch SkaterNew Coin1", "wait 0.1");
+        Find<GameManager>("GameManager").GameOver();
+        Run("wait 1.2");
+        Until(() => GameObject.Find("GameOverButtons"));
+        Assert.Equal("Money : $40", Label("GameOverCash"));
+        Run("click Menu", "wait 1.2");
+        PlayCourse();
+        Run("touch SkaterNew Coin1", "wait 0.1", "click End");
+        Until(() => GameObject.Find("GameOverButtons"));
+        Assert.Equal("Money : $40", Label("GameOverCash"));
+        Assert.Equal(XPSettings.CurrentCash + 2 * 200 / 5, ConfigurationDirector.Player.Money);
+    }
+
+    [Fact]
     public void JumpWithASpinAndAFlipScores()
     {
         PlayCourse();
@@ -121,6 +139,15 @@ public class CourseTests : GameTest
         Assert.StartsWith(" Rotate! ", Label("Info"));
         Assert.False(Skater.hasFallen);
         Assert.Contains("Land", MasterAudio.played);
+    }
+
+    [Fact]
+    public void LandingSidewaysAfterAGrabbedSpinCrashes()
+    {
+        PlayCourse();
+        Run("hold Jump", "wait 0.1", "hold StaleGrab", "axis Horizontal 1", "wait 0.9", "axis Horizontal 0", "wait 1.5");
+        Assert.True(Skater.hasFallen);
+        Assert.Equal(0, Skater.score);
     }
 
     [Fact]
@@ -154,14 +181,19 @@ public class CourseTests : GameTest
     }
 
     [Fact]
-    public void StallingAManualOrAGrindCrashes()
+    public void AManualIsBankedOnReleaseAndStallingItOrAGrindCrashes()
     {
         PlayCourse();
         Run("axis Vertical 1", "wait 1", "hold ManualHeel", "wait 0.3");
         Assert.False(Skater.canControl);
         Assert.Equal("Manual", Skater.tricksString.Split(' ')[0]);
-        Run("wait 2");
+        Run("release ManualHeel", "wait 0.1");
+        int banked = Skater.score;
+        Assert.True(banked > 0);
+        Assert.True(Skater.canControl);
+        Run("hold ManualHeel", "wait 2");
         Assert.True(Skater.hasFallen);
+        Assert.Equal(banked, Skater.score);
         Run("release ManualHeel", "axis Vertical 0", "wait 4", "axis Vertical 1", "wait 1", "touch FootTrigger Slider", "wait 0.2");
         Assert.True(Skater.isGrinding);
         Assert.Contains("Royal!", Skater.tricksString);
