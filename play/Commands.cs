@@ -1,5 +1,6 @@
 // The typed input of the start, one command a line: wait, sleep, click, key, hold, release, axis,
-// touch, part and show. An unknown command or object is reported on one line and the run goes on.
+// slide, touch, part and show. An unknown command or object is reported on one line and the run
+// goes on; so does a click whose listener throws, logged as the engine logs it.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -25,6 +26,7 @@ public static class Commands
                 case "hold": CrossPlatformInputManager.SetButtonDown(words[1]); break;
                 case "release": CrossPlatformInputManager.SetButtonUp(words[1]); break;
                 case "axis": CrossPlatformInputManager.SetAxis(words[1], Number(words[2])); break;
+                case "slide": Slide(words[1], Number(words[2])); break;
                 case "touch": Contact(words, Engine.Touch); break;
                 case "part": Contact(words, Engine.Part); break;
                 case "show": Show(); break;
@@ -61,11 +63,22 @@ public static class Commands
     static void Click(string name)
     {
         var target = Named(name);
-        if (target?.GetComponent<Toggle>() is Toggle toggle) { toggle.isOn = !toggle.isOn; return; }
-        var button = target?.GetComponent<Button>();
-        if (button == null) { if (target != null) Console.WriteLine(name + " has no Button"); return; }
-        if (!button.interactable || !button.enabled) Console.WriteLine(name + " is not interactable");
-        else button.onClick.Invoke();
+        try
+        {
+            if (target?.GetComponent<Toggle>() is Toggle toggle) { toggle.isOn = !toggle.isOn; return; }
+            var button = target?.GetComponent<Button>();
+            if (button == null) { if (target != null) Console.WriteLine(name + " has no Button"); return; }
+            if (!button.interactable || !button.enabled) Console.WriteLine(name + " is not interactable");
+            else button.onClick.Invoke();
+        }
+        catch (Exception e) { Engine.LogException(e, name + " click"); }
+    }
+
+    static void Slide(string name, float value)
+    {
+        var target = Named(name);
+        if (target?.GetComponent<Slider>() is Slider slider) slider.value = value;
+        else if (target != null) Console.WriteLine(name + " has no Slider");
     }
 
     static void Contact(string[] words, Action<GameObject, GameObject> act)

@@ -32,6 +32,10 @@ public class RewardedAdsButton : MonoBehaviour, IUnityAdsListener {
         
     }
 
+    void OnDestroy() {
+        Advertisement.RemoveListener(this);
+    }
+
     // Implement a function for showing a rewarded video ad:
     void ShowRewardedVideo() {
         print("SHOW VIDEO");

@@ -33,6 +33,7 @@ namespace UnityEngine.Advertisements
         public static bool IsReady() => isInitialized;
         public static bool IsReady(string placementId) => isInitialized;
         public static void AddListener(IUnityAdsListener listener) => listeners.Add(listener);
+        public static void RemoveListener(IUnityAdsListener listener) => listeners.Remove(listener);
 
         public static void Show() => Show(null, null);
         public static void Show(string placementId) => Show(placementId, null);

@@ -50,6 +50,17 @@ public class ClassicTests : GameTest
     }
 
     [Fact]
+    public void TippingTheBalanceSliderPastItsLimitWhileGrindingFalls()
+    {
+        var old = Find<Skaterold>("SkaterOld");
+        Run("touch SkaterOld Slider", "wait 0.2", "slide SkaterOldBalance 0.5", "wait 0.1");
+        Assert.False(old.hasFallen);
+        Run("slide SkaterOldBalance -0.7", "wait 0.1");
+        Assert.True(old.hasFallen);
+        Assert.True(GameObject.Find("SkaterOldRagdoll(Clone)"));
+    }
+
+    [Fact]
     public void DeathRagdollsFadesAndResetsBothClassicSkaters()
     {
         var old = Find<Skaterold>("SkaterOld");

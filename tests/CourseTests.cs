@@ -86,6 +86,8 @@ public class CourseTests : GameTest
         Assert.Equal(0, XPInfoScreen.rewardVidWaitCount);
         Run("click NoThanks", "wait 0.1");
         Assert.Equal("MenuChooseBike", Engine.activeScene);
+        Run("click Store", "wait 1.2", "click FreeCash");
+        Assert.Equal(XPSettings.CurrentCash + 10 + 500 + 500, ConfigurationDirector.Player.Money);
     }
 
     [Fact]

@@ -183,7 +183,7 @@ namespace UnityEngine
             if (Call(c, name, arg) is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine, null);
         }
 
-        static void LogException(Exception e, string where) => Debug.LogError(e.GetType().Name + ": " + e.Message + " (in " + where + ")");
+        public static void LogException(Exception e, string where) => Debug.LogError(e.GetType().Name + ": " + e.Message + " (in " + where + ")");
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
         {
@@ -256,7 +256,7 @@ namespace UnityEngine
             {
                 var g = t.gameObject;
                 if (g.activeInHierarchy && !g.isAsset) foreach (var c in g.components.ToArray()) Deactivate(c);
-                foreach (var c in g.components) c.destroyed = true;
+                foreach (var c in g.components) { if (c.awoken) Call(c, "OnDestroy", null); c.destroyed = true; }
                 g.destroyed = true;
                 objects.Remove(g);
             }
