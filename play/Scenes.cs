@@ -548,7 +548,10 @@ public static class Scenes
 
         var slider = Obj("SliderRail", null, 4, 0, 10);
         Capsule(slider, true);
-        Add<SliderJump>(slider).toPoint = Obj("SliderEnd", null, 4, 0, 20).transform;
+        var slide = Add<SliderJump>(slider);
+        slide.toPoint = Obj("SliderEnd", null, 4, 0, 20).transform;
+        slide.biggerThan = true;
+        slide.ignoreAngleMin = 90;
         Box(Obj("Slider", null, 0, 0, 12, "Slider"), false, new Vector3(0.2f, 0.5f, 10), new Vector3(0, 0.25f, 0));
         Box(Obj("Death", null, -20, 0, 0, "Death"), false, Vector3.one);
         Props();

@@ -30,7 +30,6 @@ public class ButtonsToggle : MonoBehaviour {
 			button.enabled = false;
 			buttonImage.enabled = false;
 		}
-		isTrickedUnlocked = true;
 	}
 	
 	// Update is called once per frame

@@ -6,7 +6,7 @@ using DG.Tweening;
 
 /// <summary>
 /// Every three seconds, a z angle between 150 and 220 degrees counts as upside down. The object
-/// then gets a half-second tween that adds 180 degrees locally.
+/// then gets a half-second tween that adds 180 degrees about its local z.
 /// </summary>
 public class FlippedOver : MonoBehaviour {
 
@@ -19,9 +19,7 @@ public class FlippedOver : MonoBehaviour {
 			{
 				if (this.transform.eulerAngles.z < 220)
 				{
-    				// The x and y here come from quaternion components rather than angles. With
-    				// LocalAxisAdd they are added as extra rotation.
-    				this.transform.DOLocalRotate(new Vector3(this.transform.rotation.x, this.transform.rotation.y, 180),0.5f,RotateMode.LocalAxisAdd);
+    				this.transform.DOLocalRotate(new Vector3(0, 0, 180),0.5f,RotateMode.LocalAxisAdd);
 				}
 			}
 

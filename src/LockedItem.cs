@@ -82,7 +82,8 @@ public class LockedItem : MonoBehaviour
             
             if (PlayerPrefs.GetInt("JustUnlocked") == 1 || !canShowVid)
             {
-                info.gameObject.SetActive(false);
+                // The come-back message that Awake shows when no video can be shown stays.
+                info.gameObject.SetActive(!canShowVid);
                 
                 // buyButton is not null-checked here, unlike the unlocked branch.
                 buyButton.gameObject.SetActive(false);

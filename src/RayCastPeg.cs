@@ -14,7 +14,7 @@ public class RayCastPeg : MonoBehaviour
 		skater = GameObject.Find("SkaterController").GetComponent<Skater>();
 	}
 	
-	void Updates () 
+	void Update () 
 	{
 		
 		// Drawn at half length so the debug ray matches the 0.5 cast distance.

@@ -25,6 +25,7 @@ public class RewardedAdsButton : MonoBehaviour, IUnityAdsListener {
         if (myButton) myButton.onClick.AddListener(ShowRewardedVideo);
         
         // Initialize the Ads listener and service:
+        if (Application.platform == RuntimePlatform.IPhonePlayer) gameId = XPAdsEasyMobile.unityAdIOS;
         Advertisement.AddListener(this);
         // The listener is added before Initialize so the ready and finish callbacks are not
         // missed.

@@ -80,7 +80,7 @@ public class Skater : MonoBehaviour
     public Vector3 gravity = new Vector3(0f, -7f, 0f);
 
     /// <summary>
-    /// Caches components and remembers the start pose used after a crash while grinding. Every
+    /// Caches components and remembers the start pose used after a crash. Every
     /// component fetched here is used without null checks later.
     /// </summary>
     public void Start()
@@ -179,7 +179,7 @@ public class Skater : MonoBehaviour
         {
             // Full stick deflection leans the model 10 degrees, opposite to the stick direction.
             float lean = horizontal * -10f;
-            Quaternion leanRotation = Quaternion.Euler(skater.localRotation.x, skater.localRotation.y, lean);
+            Quaternion leanRotation = Quaternion.Euler(skater.localEulerAngles.x, skater.localEulerAngles.y, lean);
             skater.localRotation = Quaternion.Slerp(skater.localRotation, leanRotation, Time.deltaTime * 1f);
 
             Vector3 inputDirection = new Vector3(horizontal, 0f, vertical);
@@ -461,10 +461,15 @@ public class Skater : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the skater, spawns the ragdoll in the same pose, and schedules the respawn.
+    /// Hides the skater, spawns the ragdoll in the same pose, and schedules the respawn. A second
+    /// cause while fallen is the same crash, so it spawns and schedules nothing more.
     /// </summary>
     private void Fall()
     {
+        if (hasFallen)
+        {
+            return;
+        }
         skater.forward = myTrans.forward;
         hasFallen = true;
         skateLoopAudioSound.Stop();
@@ -519,10 +524,13 @@ public class Skater : MonoBehaviour
             skaterAnimation.SetAnimByString("StaleGrab", false);
         }
 
-        // Unlike the manuals, doingTrick is not cleared on this crash path.
+        // As with the manuals, the crash ends the grab, so holding it through the respawn does not
+        // crash again.
         if (input.staleGrab && staleGrab.doingTrick && skaterController.isGrounded)
         {
             isDoingTrick = false;
+            staleGrab.doingTrick = false;
+            skaterAnimation.SetAnimByString("StaleGrab", false);
             Fall();
             tricksString = "Points lost";
             scoreThisTrick = 0;
@@ -692,10 +700,11 @@ public class Skater : MonoBehaviour
         hasFallen = false;
         Destroy(skaterCrashDollInstant.gameObject);
         skater.gameObject.SetActive(true);
-        // A crash mid-grind puts the skater back at the start and unwinds all the grind state.
+        // Every crash puts the skater back at the start, away from what felled it. A crash
+        // mid-grind also unwinds all the grind state.
+        transform.position = playerStartPos;
         if (isGrinding)
         {
-            transform.position = playerStartPos;
             BalanceMode();
             skaterAnimation.SetAnimByString("Grind", false);
             grindEffect.SetActive(false);

@@ -143,7 +143,7 @@ public class SkaterAnimation : MonoBehaviour
     public IEnumerator DoPopShoveIt()
     {
         isDoingATrick = true;
-        animator.SetTrigger("KickFlip");
+        animator.SetTrigger("PopShoveIt");
         yield return new WaitForSeconds(0.2f);
         yield return new WaitForSeconds(1f);
         isDoingATrick = false;

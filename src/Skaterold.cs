@@ -171,7 +171,7 @@ public class Skaterold : MonoBehaviour
 		if(!halfPipeUp && !trickUp)
 		{
 			float rot = -horAxis * 10.0f;
-			Quaternion rotQ = Quaternion.Euler(skater.localRotation.x, skater.localRotation.y, rot);
+			Quaternion rotQ = Quaternion.Euler(skater.localEulerAngles.x, skater.localEulerAngles.y, rot);
 			skater.localRotation = Quaternion.Slerp(skater.localRotation, rotQ, Time.deltaTime * 1);
 
 			Vector3 moveDir = new Vector3(horAxis,0,vertAxis);
@@ -464,6 +464,11 @@ public class Skaterold : MonoBehaviour
 	
 	private void Fall()
 	{
+		// A second cause while fallen is the same crash: no second ragdoll or reset.
+		if(hasFallen)
+		{
+			return;
+		}
 		skater.forward = myTrans.forward;
 		hasFallen = true;
 		this.skateLoopAudioSound.Stop();
@@ -518,10 +523,13 @@ public class Skaterold : MonoBehaviour
 		}
 		
 		// Still holding the grab when touching the ground counts as a crash, and the pending
-		// points are lost.
+		// points are lost. The crash ends the grab, so holding it through the reset does not
+		// crash again.
 		if(input.staleGrab && staleGrab.doingTrick && skaterController.isGrounded)
 		{	
 			isDoingTrick = false;
+			staleGrab.doingTrick = false;
+			skaterAnimation.SetAnimByString("StaleGrab",false);
 			Fall();
 			tricksString = "Points lost";
 			scoreThisTrick = 0;
@@ -692,11 +700,11 @@ public class Skaterold : MonoBehaviour
 		Destroy(skaterCrashDollInstant.gameObject);
 		skater.gameObject.SetActive(true);
 		
-		// A rider who fell while grinding goes back to the start point, and grind state plus
-		// balance mode are undone.
+		// Every fall puts the rider back at the start point, away from what felled it. A rider
+		// who fell while grinding also has grind state plus balance mode undone.
+		transform.position = playerStartPos;
 		if(isGrinding)
 		{
-			transform.position = playerStartPos;
 			BalanceMode();
 			skaterAnimation.SetAnimByString("Grind",false);
 		    grindEffect.SetActive(false);

@@ -35,7 +35,7 @@ public class SkiUIControllerHorizontal : MonoBehaviour {
         }
     }
 
-    void Updates()
+    void Update()
     {
 
        

@@ -29,6 +29,7 @@ public class SliderJump : MonoBehaviour {
   void Start()
   {
       skater = GameObject.Find("SkaterController").GetComponent<Skater>();
+      r = skater.GetComponent<Rigidbody>();
   }
 
   /// <summary>
@@ -44,7 +45,7 @@ public class SliderJump : MonoBehaviour {
       skater.score += 3;
   }
 
-  void OnTriggerEnters(Collider other)
+  void OnTriggerEnter(Collider other)
   {
       // Angle between the entering object's direction from here and this object's forward, in the
       // range 0 to 180.

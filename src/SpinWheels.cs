@@ -28,8 +28,10 @@ public class SpinWheels : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // Spin rate is tied to playerSpeed: 40 degrees per second for each unit of speed.
-        myTansform.Rotate(Vector3.right *  Time.deltaTime * 40f *  carScript.playerSpeed);
+        // Spin rate is tied to playerSpeed: 40 degrees per second for each unit of speed, about
+        // spinAxis, in spinDir.
+        Vector3 axis = spinAxis == SpinAxis.x ? Vector3.right : spinAxis == SpinAxis.y ? Vector3.up : Vector3.forward;
+        myTansform.Rotate(axis * spinDir * Time.deltaTime * 40f *  carScript.playerSpeed);
     }
 
 

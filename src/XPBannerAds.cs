@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// The first instance becomes Instance and survives scene loads. Later instances are kept too and
-/// still run Awake and Start.
+/// The first instance becomes Instance and survives scene loads. A later instance removes itself in
+/// Awake, so only the first makes a banner.
 /// </summary>
 public class XPBannerAds : MonoBehaviour
 {
@@ -74,11 +74,16 @@ public class XPBannerAds : MonoBehaviour
             Instance = this;
             DontDestroyOnLoad(this);
         }
+        else if (Instance != this)
+        {
+            Destroy(this);
+            return;
+        }
 
         if (manualUnityAdsIntialize)
         {
-            // Manual initialization passes the Android game id and this component's testMode.
-            Advertisement.Initialize(unityAdAndroid, testMode);
+            // Manual initialization passes the game id of the platform and this component's testMode.
+            Advertisement.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? unityAdIOS : unityAdAndroid, testMode);
         }
     }
     // Use this for initialization
@@ -86,8 +91,9 @@ public class XPBannerAds : MonoBehaviour
     {
 
 
-        bannerId = admobAndroidIdBanner;
-        interId = admobAndroidIdInter;
+        bool ios = Application.platform == RuntimePlatform.IPhonePlayer;
+        bannerId = ios ? admobIOSIdBanner : admobAndroidIdBanner;
+        interId = ios ? admobIOSIdInter : admobAndroidIdInter;
 
         
 

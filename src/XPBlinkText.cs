@@ -16,15 +16,15 @@ public class XPBlinkText : MonoBehaviour
 		startText = flashingText.text;
 		
 
-		StartCoroutine (BlinkText());
+		StartCoroutine ("BlinkText");
 	}
 
 
 	/// <summary>
-	/// StopCoroutine with a new enumerator does not stop the instance started in Start.
+	/// Stops by name the blinking that Start began by name.
 	/// </summary>
 	void JumpFinished () {
-		StopCoroutine (BlinkText());
+		StopCoroutine ("BlinkText");
 	}
 		
 	/// <summary>

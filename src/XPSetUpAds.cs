@@ -9,8 +9,9 @@ public class XPSetUpAds : MonoBehaviour
 
     void Start()
     {
-        // Initializes Unity Ads with androidGameID, with test mode off, when the scene starts.
-        Advertisement.Initialize(androidGameID, false);
+        // Initializes Unity Ads with the game ID of the platform it runs on, with test mode off,
+        // when the scene starts.
+        Advertisement.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? iosGameID : androidGameID, false);
     }
 
 

@@ -8,7 +8,7 @@ public class XPUserSettings : MonoBehaviour {
     public Toggle t;
     private void Start()
     {
-        // On first run this stores high quality. Later runs take the saved choice.
+        // On first run this stores high quality. Later runs take the saved choice. Either is applied.
         if (!PlayerPrefs.HasKey("graphics"))
         {
             PlayerPrefs.SetInt("graphics",1);
@@ -19,7 +19,7 @@ public class XPUserSettings : MonoBehaviour {
             isHighGraphics = PlayerPrefs.GetInt("graphics") == 1;
         }
 
-        t.isOn = isHighGraphics;
+        ToggleGraphics(isHighGraphics);
     }
 
     public void ToggleGraphics(bool value)

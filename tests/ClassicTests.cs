@@ -65,7 +65,8 @@ public class ClassicTests : GameTest
     {
         var old = Find<Skaterold>("SkaterOld");
         var skater = Find<Skater>("SkaterController");
-        Run("touch SkaterOld Death", "touch SkaterController Death", "wait 0.1");
+        old.transform.position = new Vector3(-19, 0, 0);
+        Run("touch SkaterOld Death", "touch SkaterController Death", "touch SkaterController Death", "wait 0.1");
         Assert.True(old.hasFallen && skater.hasFallen);
         Assert.True(GameObject.Find("SkaterOldRagdoll(Clone)"));
         Assert.False(old.skater.gameObject.activeSelf);
@@ -75,6 +76,8 @@ public class ClassicTests : GameTest
         Assert.False(old.hasFallen, "old");
         Assert.False(skater.hasFallen, "skater");
         Assert.False(GameObject.Find("SkaterOldRagdoll(Clone)"));
+        Assert.False(GameObject.Find("SkaterControllerRagdoll(Clone)"));
+        Assert.Equal(Vector3.zero, old.transform.position);
         Assert.True(old.skater.gameObject.activeSelf);
         Assert.Empty(Engine.errors);
     }
@@ -88,12 +91,20 @@ public class ClassicTests : GameTest
         Assert.Equal("Boing!", Label("InfoToo"));
         Run("touch SkaterController SliderRail", "wait 0.5");
         Assert.Contains("Grind", skater.tricksString);
+        Assert.True(skater.GetComponent<Rigidbody>().isKinematic);
         Assert.True(skater.score > 25 + 3 * 25);
         Run("part SkaterController SliderRail", "axis Vertical 1", "wait 0.5", "click SkaterStep");
         Assert.Equal(skater.pushPower, skater.playerSpeed);
         skater.BalanceMode();
         Assert.True(skater.trickBalanceMode);
         Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void SkatersBalanceSliderSwaysWhileItGrinds()
+    {
+        Run("touch SkaterController Slider", "wait 1");
+        Assert.True(Mathf.Abs(Find<Slider>("SkaterControllerBalance").value) > 0.2f);
     }
 
     [Fact]

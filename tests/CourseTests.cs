@@ -129,8 +129,17 @@ public class CourseTests : GameTest
     }
 
     [Fact]
+    public void TrickButtonsStayHiddenInTheAirUntilTricksIsBought()
+    {
+        PlayCourse();
+        Run("hold Jump", "wait 0.2");
+        Assert.False(Find<UnityEngine.UI.Button>("BackFlipButton").enabled);
+    }
+
+    [Fact]
     public void JumpWithASpinAndAFlipScores()
     {
+        PlayerPrefs.SetInt("Tricks", 1);
         PlayCourse();
         Assert.Equal(5f, Find<ECM.Controllers.BaseCharacterController>("SkaterNew").speed);
         Run("axis Vertical 1", "wait 0.5", "hold Jump", "wait 0.1", "axis Horizontal 1", "hold BackFlip", "wait 0.2");
@@ -155,6 +164,7 @@ public class CourseTests : GameTest
     [Fact]
     public void FlyIsBankedOnReleaseInTheAirAndCrashesWhenHeldOnLanding()
     {
+        PlayerPrefs.SetInt("Tricks", 1);
         PlayCourse();
         Run("hold Jump", "wait 0.2", "hold Fly", "wait 0.3", "release Fly", "wait 0.1");
         int banked = Skater.score;

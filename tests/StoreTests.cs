@@ -66,7 +66,9 @@ public class StoreTests : GameTest
         Run("click Graphics");
         Assert.Equal(0, PlayerPrefs.GetInt("graphics"));
         Assert.Equal(30, Application.targetFrameRate);
+        Application.targetFrameRate = -1;
         Run("click Back", "wait 1.2", "click Store", "wait 1.2");
+        Assert.Equal(30, Application.targetFrameRate);
         Assert.False(Find<Toggle>("Graphics").isOn);
         Assert.False(Find<XPUserSettings>("Settings").isHighGraphics);
     }
