@@ -17,7 +17,7 @@ public class MenuButtonController : MonoBehaviour {
 		vehicle,
 		course
 	};
-	public MenuButtonController.MenuType menuType;
+	public MenuType menuType;
 
 	public MenuScript menuScript;
 	public string activeButtonText;

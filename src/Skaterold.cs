@@ -475,7 +475,7 @@ public class Skaterold : MonoBehaviour
 		this.trickAudio.PlayOneShot(fallSound);
 		skater.gameObject.SetActive(false);
 		// The ragdoll is spawned at the hidden body's pose and destroyed in ResetAfterFall.
-		skaterCrashDollInstant = Instantiate(skaterCrashRag, skater.position, skater.rotation) as Transform;
+		skaterCrashDollInstant = Instantiate(skaterCrashRag, skater.position, skater.rotation);
 		StartCoroutine(iResetAfterFall());
 	}
 

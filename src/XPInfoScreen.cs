@@ -72,14 +72,14 @@ public class XPInfoScreen : MonoBehaviour {
         float yieldTime = 1f;
       
         if(score>0)
-        yieldTime = 4f / ((float)score);
+        yieldTime = 4f / score;
         while (i <= score)
         {
            if (!audioBeep.isPlaying)
             {
                 audioBeep.Play();
             }
-           scoreLabelGameOver.text = "Score : " + ((int)i).ToString("n0");
+           scoreLabelGameOver.text = "Score : " + i.ToString("n0");
             yield return new WaitForSeconds(yieldTime);
             i += 10;
         }
@@ -112,7 +112,7 @@ public class XPInfoScreen : MonoBehaviour {
        {
            audioCash.Play();
        }
-       cashLabelGameOver.text = "Money : $" + ((int)money).ToString("n0");
+       cashLabelGameOver.text = "Money : $" + money.ToString("n0");
       
         ConfigurationDirector.Player.Money += money;
 
