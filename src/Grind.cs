@@ -35,8 +35,6 @@ public class Grind : MonoBehaviour {
 
 
 	void OnTriggerEnter(Collider other){
-		float f;
-		f = Vector3.Angle(other.transform.position - this.transform.position, transform.forward);
         // The sliding flag is what keeps a second trigger from starting an overlapping DoRock.
         if (other.name == "NoseTrigger"  && !sliding )
 		{

@@ -37,9 +37,8 @@ public class MenuScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        var prefsInt = PlayerPrefs.GetInt(prefsNameToCheck);
-        index = prefsInt;
-        currentCar = menuCars[prefsInt].car;
+        index = PlayerPrefs.GetInt(prefsNameToCheck);
+        currentCar = menuCars[index].car;
         Time.timeScale = 1;
 
         for (int i = 0; i < menuCars.Count; i++)

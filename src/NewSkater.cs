@@ -391,8 +391,7 @@ public class NewSkater : MonoBehaviour
 			StartCoroutine(iResetTrick());
 
 			tricksString += " -- " + backFlip.trickText + " + " + backFlip.points;
-			int scoreAddTrick = backFlip.points;
-			score += scoreAddTrick;
+			score += backFlip.points;
         }
         else
         {
@@ -409,8 +408,7 @@ public class NewSkater : MonoBehaviour
             skaterAnimation.SetAnimByString("FrontFlip", true);
 			tricksString += " -- " + frontFlip.trickText + " + " + frontFlip.points;
 			StartCoroutine(iResetTrick());
-			int fscoreAddTrick = frontFlip.points;
-			score += fscoreAddTrick;
+			score += frontFlip.points;
         }
         else
         {

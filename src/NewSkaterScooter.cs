@@ -410,8 +410,7 @@ public class NewSkaterScooter : MonoBehaviour
             skaterAnimation.SetAnimByString("BackFlip", true);
             StartCoroutine(iResetTrick());
             tricksString = tricksString + " -- " + backFlip.trickText + " + " + backFlip.points;
-            int points = backFlip.points;
-            score += points;
+            score += backFlip.points;
         }
         else
         {
@@ -427,8 +426,7 @@ public class NewSkaterScooter : MonoBehaviour
             skaterAnimation.SetAnimByString("FrontFlip", true);
             tricksString = tricksString + " -- " + frontFlip.trickText + " + " + frontFlip.points;
             StartCoroutine(iResetTrick());
-            int points = frontFlip.points;
-            score += points;
+            score += frontFlip.points;
         }
         else
         {

@@ -668,8 +668,7 @@ public class Skater : MonoBehaviour
             skaterAnimation.SetAnimByString("FrontFlip", true);
             tricksString = tricksString + " -- " + frontFlip.trickText + " + " + frontFlip.points;
             StartCoroutine(iResetTrick());
-            int points = frontFlip.points;
-            score += points;
+            score += frontFlip.points;
         }
     }
 
@@ -681,8 +680,7 @@ public class Skater : MonoBehaviour
             skaterAnimation.SetAnimByString("BackFlip", true);
             StartCoroutine(iResetTrick());
             tricksString = tricksString + " -- " + backFlip.trickText + " + " + backFlip.points;
-            int points = backFlip.points;
-            score += points;
+            score += backFlip.points;
         }
     }
 

@@ -670,8 +670,7 @@ public class Skaterold : MonoBehaviour
 			tricksString += " -- " + frontFlip.trickText + " + " + frontFlip.points;
 			// Flips lock out other tricks for one second; points are awarded immediately.
 			StartCoroutine(iResetTrick());
-			int points = frontFlip.points;
-			score += points;
+			score += frontFlip.points;
 		}
 	}
 	
@@ -683,8 +682,7 @@ public class Skaterold : MonoBehaviour
 			skaterAnimation.SetAnimByString("BackFlip", true);
 			StartCoroutine(iResetTrick());
 			tricksString += " -- " + backFlip.trickText + " + " + backFlip.points;
-			int points = backFlip.points;
-			score += points;
+			score += backFlip.points;
 		}
 	}
 	

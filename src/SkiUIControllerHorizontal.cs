@@ -42,9 +42,8 @@ public class SkiUIControllerHorizontal : MonoBehaviour {
         // The slider moves toward the target at a rate scaled by bounceAmount.
         slider.value = Mathf.Lerp(slider.value, newSliderValue, Time.deltaTime * bounceAmount);
 
-        float accer = Input.acceleration.x;
         // Tilting the device pushes the target, so the player works against the random jumps.
-        newSliderValue += accer * 3f * Time.deltaTime;
+        newSliderValue += Input.acceleration.x * 3f * Time.deltaTime;
 
 
     }

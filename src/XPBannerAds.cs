@@ -243,16 +243,12 @@ public class XPBannerAds : MonoBehaviour
 
     void ResetNumberOfTimesOpenedFullScreen()
     {
-	    int currentNum = PlayerPrefs.GetInt("NumOfTimesFullscreenCalled");
-		currentNum = 0;
-		PlayerPrefs.SetInt("NumOfTimesFullscreenCalled", currentNum);
+		PlayerPrefs.SetInt("NumOfTimesFullscreenCalled", 0);
 	}
 	
 	void ResetNumberOfTimesOpenedVideo()
 	{
-		int currentNum = PlayerPrefs.GetInt("NumOfTimesVideoCalled");
-		currentNum = 0;
-		PlayerPrefs.SetInt("NumOfTimesVideoCalled", currentNum);
+		PlayerPrefs.SetInt("NumOfTimesVideoCalled", 0);
 	}
 	
     public void PlayUnityAdRewarded()
