@@ -81,8 +81,8 @@ public class MenuScript : MonoBehaviour
             if (i != index)
             {
                 menuCars[i].car.SetActive(false);
-                // Hidden cars are reset every frame, so the spin from line 319 is lost when the
-                // player switches away.
+                // Hidden cars are reset every frame, so the spin below is lost when the player
+                // switches away.
                 menuCars[i].car.transform.eulerAngles = initialRotation;
             }
             else

@@ -149,14 +149,14 @@ public class NewSkaterScooter : MonoBehaviour
             {
                 MasterAudio.PlaySound("Land");
                 justJumped = false;
-                float diffrenceInRotations = Vector3.Dot(transform.forward, playerModel.forward);
+                float differenceInRotations = Vector3.Dot(transform.forward, playerModel.forward);
 
                 // Spins of 360 degrees or less give no points and can't cause a fall.
                 if (pipeRotation > 360f)
                 {
                     // A forward dot near zero means the model landed roughly sideways to the body,
                     // which counts as a fall.
-                    if (Mathf.Abs(diffrenceInRotations) < .3f)
+                    if (Mathf.Abs(differenceInRotations) < .3f)
                     {
                         Fall();
                     }

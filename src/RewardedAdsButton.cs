@@ -4,8 +4,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 /// <summary>
-/// Despite its file, this class gates a rewarded video. It is enabled only after the cooldown in
-/// XPTimeNagging.
+/// The button of a rewarded video. It is enabled only after the cooldown in XPTimeNagging.
 /// </summary>
 [RequireComponent (typeof (Button))]
 public class RewardedAdsButton : MonoBehaviour, IUnityAdsListener {
@@ -58,11 +57,11 @@ public class RewardedAdsButton : MonoBehaviour, IUnityAdsListener {
     void Update()
     {
         // A value of zero or less means the cooldown is over.
-        var secondsTillNotError = XPTimeNagging.GetTimeTillNextRewardVid();
+        var secondsTillNextVideo = XPTimeNagging.GetTimeTillNextRewardVid();
      
 
         // Update overrides OnUnityAdsReady, so ad readiness does not gate the button here.
-        myButton.interactable = secondsTillNotError <= 0;
+        myButton.interactable = secondsTillNextVideo <= 0;
 
         if (!buttonText)
         {
@@ -76,7 +75,7 @@ public class RewardedAdsButton : MonoBehaviour, IUnityAdsListener {
         }
         else
         {
-            buttonText.text = "REWARD AVAILABLE IN " + XPTimeNagging.TimeInHoursMinsSeconds(secondsTillNotError);
+            buttonText.text = "REWARD AVAILABLE IN " + XPTimeNagging.TimeInHoursMinsSeconds(secondsTillNextVideo);
             buttonText.fontSize = 12;
         }
 

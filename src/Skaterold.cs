@@ -264,11 +264,11 @@ public class Skaterold : MonoBehaviour
 			}
 			else if (pipeRotation > (oneEightyTrick.rotation.z * oneEightyTrick.dotAngle))
 			{
-				float mutilpier = Mathf.Round(pipeRotation/180f);
-				int extraPoints = (int)(oneEightyTrick.points * mutilpier);
+				float multiplier = Mathf.Round(pipeRotation/180f);
+				int extraPoints = (int)(oneEightyTrick.points * multiplier);
 				score += extraPoints; 
 				MasterAudio.PlaySound("Points");
-				tricksString +=  " -- " + oneEightyTrick.trickText + " " + (180f * mutilpier) + " --  " + extraPoints + " points!!!";
+				tricksString +=  " -- " + oneEightyTrick.trickText + " " + (180f * multiplier) + " --  " + extraPoints + " points!!!";
 			}
 
 			StartCoroutine(ResetTrickString());
@@ -336,11 +336,11 @@ public class Skaterold : MonoBehaviour
 			{
 				if(pipeRotation > (oneEightyTrick.rotation.z * oneEightyTrick.dotAngle))
 				{
-				    float mutilpier = Mathf.Round(pipeRotation/180f);
-				    int extraPoints = (int)(oneEightyTrick.points * mutilpier);
+				    float multiplier = Mathf.Round(pipeRotation/180f);
+				    int extraPoints = (int)(oneEightyTrick.points * multiplier);
 				    score += extraPoints; 
 				    MasterAudio.PlaySound("Points");
-				    tricksString +=  " -- " + oneEightyTrick.trickText + " " + (180f * mutilpier) + " --  " + extraPoints + " points!!!";
+				    tricksString +=  " -- " + oneEightyTrick.trickText + " " + (180f * multiplier) + " --  " + extraPoints + " points!!!";
 				}
 			}
 		

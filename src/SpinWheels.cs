@@ -5,7 +5,7 @@ public class SpinWheels : MonoBehaviour {
     public SpinDirection spinDirection;
     public SpinAxis spinAxis;
 
-    Transform myTansform;
+    Transform myTransform;
 
     public float offestTireAngle = 180f;
     float spinDir = -1f;
@@ -15,7 +15,7 @@ public class SpinWheels : MonoBehaviour {
 	// Use this for initialization
     void Start()
     {
-        myTansform = this.transform;
+        myTransform = this.transform;
 
 
         // spinDir stays -1 unless forwards is chosen.
@@ -31,7 +31,7 @@ public class SpinWheels : MonoBehaviour {
         // Spin rate is tied to playerSpeed: 40 degrees per second for each unit of speed, about
         // spinAxis, in spinDir.
         Vector3 axis = spinAxis == SpinAxis.x ? Vector3.right : spinAxis == SpinAxis.y ? Vector3.up : Vector3.forward;
-        myTansform.Rotate(axis * spinDir * Time.deltaTime * 40f *  carScript.playerSpeed);
+        myTransform.Rotate(axis * spinDir * Time.deltaTime * 40f *  carScript.playerSpeed);
     }
 
 

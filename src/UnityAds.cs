@@ -95,9 +95,9 @@ public class UnityAds
     /// </summary>
     public static bool ShowAdvert()
     {
-        int numOfTimesAwarded=PlayerPrefs.GetInt("Ads");
+        int numOfTimesCalled=PlayerPrefs.GetInt("Ads");
 
-        if (Advertisement.IsReady() &&  numOfTimesAwarded >= numberBeforeAds)
+        if (Advertisement.IsReady() &&  numOfTimesCalled >= numberBeforeAds)
         {
             Advertisement.Show();
             
@@ -107,8 +107,8 @@ public class UnityAds
         }
         else
         {
-            numOfTimesAwarded++;
-            PlayerPrefs.SetInt("Ads", numOfTimesAwarded);
+            numOfTimesCalled++;
+            PlayerPrefs.SetInt("Ads", numOfTimesCalled);
         }
         return false;
     }

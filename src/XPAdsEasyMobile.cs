@@ -85,10 +85,10 @@ public class XPAdsEasyMobile : MonoBehaviour {
                         else if (showAdmobInter)
                         {
                             print("CHECKINGIN INTER LAST WATCHED " + XPTimeNagging.GetTimeSinceLastAction(XPTimeNagging.PLAYER_LAST_WATCHED_INTERSTITIAL));
-                            var nextAdTime = XPTimeNagging.GetTimeSinceLastAction(XPTimeNagging.PLAYER_LAST_WATCHED_INTERSTITIAL);
+                            var timeSinceLastInterstitial = XPTimeNagging.GetTimeSinceLastAction(XPTimeNagging.PLAYER_LAST_WATCHED_INTERSTITIAL);
                             // -1 is accepted explicitly because it would fail the greater-than
                             // test.
-                            if (nextAdTime > XPTimeNagging.minInterstitialTimeInSeconds || nextAdTime==-1)
+                            if (timeSinceLastInterstitial > XPTimeNagging.minInterstitialTimeInSeconds || timeSinceLastInterstitial==-1)
                             {
                                 print("SHOWING INTER!!!!!!!!!!!!!!! ");
                                 // The banner is hidden before a full-screen ad is shown.
